@@ -136,10 +136,11 @@ public class GameTests {
     [Fact]
     public void PlayersSecondCrossingRanksCarsAndEndsRace() {
         Boot();
-        Race("enemyCar1", "enemyCar1", "enemyCar1", "playerCar", "enemyCar2", "playerCar");
+        Race("enemyCar1", "enemyCar1", "enemyCar1", "playerCar", "enemyCar3", "playerCar");
         Assert.Equal(new[] { 2, 3, 1, 0 }, new[] { carsController_Script.player_lapCount, carsController_Script.enemy1_lapCount,
-            carsController_Script.enemy2_lapCount, carsController_Script.enemy3_lapCount });
-        Assert.Equal(new[] { "Enemy 1", "Player", "Enemy 2", "Enemy 3", "Enemy 4", "Enemy 5" },
+            carsController_Script.enemy3_lapCount, carsController_Script.enemy2_lapCount });
+        // Unfinished cars rank behind the player, fewer crossings last.
+        Assert.Equal(new[] { "Enemy 1", "Player", "Enemy 3", "Enemy 2", "Enemy 4", "Enemy 5" },
             Timer_Script.timePositionArray.Select(time => Timer_Script.tempHash[time]));
         Assert.Equal(2, PlayerPrefs.GetInt("PlayerPosition"));
         Assert.Equal(2, EngineHost.printed.Count(line => line == "AudioSource plays menuBGMusic"));

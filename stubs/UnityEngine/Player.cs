@@ -106,16 +106,16 @@ namespace UnityEngine {
 
         internal static List<GameObject> Live() => objects.Where(o => o.activeSelf && !destroyed.Contains(o)).ToList();
 
-        static IEnumerable<MonoBehaviour> Started() => Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(s => s.started).ToList();
+        static List<MonoBehaviour> Scripts() => Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         /// <summary>One frame: Start for new scripts, Update, coroutines, OnGUI (once for the click, if
         /// there is one, then once to draw), then the destroyed objects and the level load.</summary>
         public static void Frame() {
-            foreach (MonoBehaviour script in Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(s => !s.started)) {
+            foreach (MonoBehaviour script in Scripts().Where(s => !s.started)) {
                 script.started = true;
                 if (Call(script, "Start") is IEnumerator routine && routine.MoveNext()) coroutines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(script, routine));
             }
-            foreach (MonoBehaviour script in Started()) Call(script, "Update");
+            foreach (MonoBehaviour script in Scripts().Where(s => s.started)) Call(script, "Update");
             foreach (KeyValuePair<MonoBehaviour, IEnumerator> coroutine in coroutines.ToList()) {
                 if (!(coroutine.Value.Current is AsyncOperation { isDone: false }) && !coroutine.Value.MoveNext()) coroutines.Remove(coroutine);
             }
@@ -129,7 +129,7 @@ namespace UnityEngine {
 
         static void DrawGUI() {
             drawn.Clear();
-            foreach (MonoBehaviour script in Started()) {
+            foreach (MonoBehaviour script in Scripts().Where(s => s.started)) {
                 GUI.matrix = Matrix4x4.identity;
                 GUI.skin = null;
                 Call(script, "OnGUI");
