@@ -104,7 +104,7 @@ namespace UnityEngine {
 
         internal static void Log(string line) => printed.Add(line);
 
-        internal static List<GameObject> Live() => objects.Where(o => o.activeSelf && !destroyed.Contains(o)).ToList();
+        internal static List<GameObject> Live() => objects.Where(o => o.activeSelf).ToList();
 
         static List<MonoBehaviour> Scripts() => Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
