@@ -54,7 +54,7 @@ public class FinishLineController_Script : MonoBehaviour {
         }
 
         // This check runs after every entry, whichever car caused it.
-        if (carsController_Script.player_lapCount == 2) gameOver();
+        if (carsController_Script.player_lapCount == 3) gameOver();
     }
 
     public virtual void gameOver() {

@@ -35,7 +35,7 @@ public class PauseController_Script : MonoBehaviour {
 	void Update(){ 
 		if(Input.GetKeyDown(KeyCode.Escape)) {
 			if(paused)
-				paused = false;			 
+				resumed = true;			 
 			else {
 				paused = true;
 				PlayerPrefs.SetInt("Paisay",1);	

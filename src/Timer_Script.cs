@@ -44,12 +44,11 @@ public class Timer_Script : MonoBehaviour {
     }
 
     /// <summary>
-    /// The player's time is the clock now. An enemy that has not finished gets 10 seconds for each
-    /// crossing it still lacks, plus its number, so it ranks behind the player, fewer crossings
-    /// last, and no two times are equal.
+    /// The player's time was captured at the finish line. An enemy that has not finished gets 10
+    /// seconds for each crossing it still lacks, plus its number, so it ranks behind the player,
+    /// fewer crossings last, and no two times are equal.
     /// </summary>
     public static void assignTimersToEachCar() {
-        player_Timer = timer;
         if (enemy1_Timer == 0) enemy1_Timer = timer + 10 * (3 - carsController_Script.enemy1_lapCount) + 1;
         if (enemy2_Timer == 0) enemy2_Timer = timer + 10 * (3 - carsController_Script.enemy2_lapCount) + 2;
         if (enemy3_Timer == 0) enemy3_Timer = timer + 10 * (3 - carsController_Script.enemy3_lapCount) + 3;

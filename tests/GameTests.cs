@@ -134,10 +134,13 @@ public class GameTests {
     }
 
     [Fact]
-    public void PlayersSecondCrossingRanksCarsAndEndsRace() {
+    public void PlayersThirdCrossingRanksCarsAndEndsRace() {
         Boot();
         Race("enemyCar1", "enemyCar1", "enemyCar1", "playerCar", "enemyCar3", "playerCar");
-        Assert.Equal(new[] { 2, 3, 1, 0 }, new[] { carsController_Script.player_lapCount, carsController_Script.enemy1_lapCount,
+        Assert.Equal("gamePlayScene 1", Application.loadedLevelName);
+        Program.Cross("playerCar");
+        Frames();
+        Assert.Equal(new[] { 3, 3, 1, 0 }, new[] { carsController_Script.player_lapCount, carsController_Script.enemy1_lapCount,
             carsController_Script.enemy3_lapCount, carsController_Script.enemy2_lapCount });
         // Unfinished cars rank behind the player, fewer crossings last.
         Assert.Equal(new[] { "Enemy 1", "Player", "Enemy 3", "Enemy 2", "Enemy 4", "Enemy 5" },
@@ -155,9 +158,9 @@ public class GameTests {
         Boot();
         GameObject kept = new GameObject("kept") { tag = "destroyObjectOnRestart" };
         UnityEngine.Object.DontDestroyOnLoad(kept);
-        Race("enemyCar1", "enemyCar1", "enemyCar1", "enemyCar2", "enemyCar2", "enemyCar2", "playerCar", "playerCar");
+        Race("enemyCar1", "enemyCar1", "enemyCar1", "enemyCar2", "enemyCar2", "enemyCar2", "playerCar", "playerCar", "playerCar");
         Assert.Equal(new[] { "Enemy 1", "Enemy 2", "Player", "Enemy 3", "Enemy 4", "Enemy 5",
-            "00:02:02", "00:05:02", "00:07:02", "00:40:02", "00:41:02", "00:42:02", "Level 2 Unlocked" },
+            "00:02:02", "00:05:02", "00:08:02", "00:41:02", "00:42:02", "00:43:02", "Level 2 Unlocked" },
             EngineHost.drawn.Where(drawn => drawn.StartsWith("label")).Select(drawn => drawn.Split('"')[1]));
         Click(800, 650);
         Assert.DoesNotContain(kept, EngineHost.objects);
@@ -187,7 +190,7 @@ public class GameTests {
     }
 
     [Fact]
-    public void PauseStopsTimeAndMutesUntilResumeAndMainMenuPlaysMenuMusic() {
+    public void PauseStopsTimeAndMutesUntilResumeOrEscapeAndMainMenuPlaysMenuMusic() {
         Boot();
         Race();
         SoundController_Script.EVolume = SoundController_Script.LVolume = 0.5f;
@@ -199,6 +202,11 @@ public class GameTests {
         Assert.True(PlayerCar_Script.disableControls);
         Click(700, 410);
         Assert.Equal(new[] { 1f, 1f, 0f }, new[] { Time.timeScale, SoundController_Script.EVolume, SoundController_Script.LVolume });
+        Assert.False(PlayerCar_Script.disableControls);
+        Click(960, 230);
+        SoundController_Script.EVolume = 0.5f;
+        Escape();
+        Assert.Equal(new[] { 1f, 1f }, new[] { Time.timeScale, SoundController_Script.EVolume });
         Assert.False(PlayerCar_Script.disableControls);
         Click(960, 230);
         Click(250, 410);
