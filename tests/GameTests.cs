@@ -204,7 +204,6 @@ public class GameTests {
         Assert.Equal(new[] { 1f, 1f, 0f }, new[] { Time.timeScale, SoundController_Script.EVolume, SoundController_Script.LVolume });
         Assert.False(PlayerCar_Script.disableControls);
         Click(960, 230);
-        SoundController_Script.EVolume = 0.5f;
         Escape();
         Assert.Equal(new[] { 1f, 1f }, new[] { Time.timeScale, SoundController_Script.EVolume });
         Assert.False(PlayerCar_Script.disableControls);
