@@ -2,7 +2,6 @@
 
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Drives the showroom car in the garage. freezeCar and speedFactor are static, so every instance
@@ -66,7 +65,7 @@ public class GarageCar_Script : MonoBehaviour {
         int AppropriateGear;
         if (EngineRPM >= MaxEngineRPM) {
             AppropriateGear = CurrentGear;
-            for (int i = 0; i < Extensions.get_length(GearRatio); i++) {
+            for (int i = 0; i < GearRatio.Length; i++) {
                 if ((FrontLeftWheel.rpm * GearRatio[i]) < MaxEngineRPM) {
                     AppropriateGear = i;
                     break;
@@ -77,7 +76,7 @@ public class GarageCar_Script : MonoBehaviour {
 
         if (EngineRPM <= MinEngineRPM) {
             AppropriateGear = CurrentGear;
-            for (int j = Extensions.get_length(GearRatio) - 1; j >= 0; j--) {
+            for (int j = GearRatio.Length - 1; j >= 0; j--) {
                 if ((FrontLeftWheel.rpm * GearRatio[j]) > MinEngineRPM) {
                     AppropriateGear = j;
                     break;
