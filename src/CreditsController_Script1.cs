@@ -2,7 +2,6 @@
 
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class CreditsController_Script1 : MonoBehaviour {

@@ -2,7 +2,6 @@
 
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Counts laps for each tagged car and ends the race. Lap counts and timers are static, so they

@@ -2,7 +2,6 @@
 
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Results screen that lists six racers with times, shows a newly unlocked level once, and offers
@@ -76,12 +75,12 @@ public class GameOverController_Script : MonoBehaviour {
         GUI.Label(new Rect(480, 490, 200, 200), Timer_Script.tempHash[Timer_Script.timePositionArray[4]].ToString(), labelsSyle);
         GUI.Label(new Rect(480, 530, 200, 200), Timer_Script.tempHash[Timer_Script.timePositionArray[5]].ToString(), labelsSyle);
         // The same entries, unboxed as float and formatted for the right-hand column.
-        GUI.Label(new Rect(660, 330, 400, 400), Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[0])), labelsSyle);
-        GUI.Label(new Rect(660, 370, 200, 200), Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[1])), labelsSyle);
-        GUI.Label(new Rect(660, 410, 200, 200), Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[2])), labelsSyle);
-        GUI.Label(new Rect(660, 450, 200, 200), Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[3])), labelsSyle);
-        GUI.Label(new Rect(660, 490, 200, 200), Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[4])), labelsSyle);
-        GUI.Label(new Rect(660, 530, 200, 200), Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[5])), labelsSyle);
+        GUI.Label(new Rect(660, 330, 400, 400), Timer_Script.setTimeFormatforDisplay((float)Timer_Script.timePositionArray[0]), labelsSyle);
+        GUI.Label(new Rect(660, 370, 200, 200), Timer_Script.setTimeFormatforDisplay((float)Timer_Script.timePositionArray[1]), labelsSyle);
+        GUI.Label(new Rect(660, 410, 200, 200), Timer_Script.setTimeFormatforDisplay((float)Timer_Script.timePositionArray[2]), labelsSyle);
+        GUI.Label(new Rect(660, 450, 200, 200), Timer_Script.setTimeFormatforDisplay((float)Timer_Script.timePositionArray[3]), labelsSyle);
+        GUI.Label(new Rect(660, 490, 200, 200), Timer_Script.setTimeFormatforDisplay((float)Timer_Script.timePositionArray[4]), labelsSyle);
+        GUI.Label(new Rect(660, 530, 200, 200), Timer_Script.setTimeFormatforDisplay((float)Timer_Script.timePositionArray[5]), labelsSyle);
         // All three messages share one rect. The display flag keeps each to the screen where its
         // level first unlocks.
         if (PlayerPrefs.GetInt("displayLevel2UnlockedTag") == 1 && PlayerPrefs.GetInt("Level2Unlocked") == 1) {
