@@ -13,7 +13,7 @@ public class FinishLineController_Script : MonoBehaviour {
     public virtual void Start() {
         // One StartUpSoundController_Script must be in the scene, or the SendMessage in gameOver
         // hits a null reference.
-        startUpSoundController = (StartUpSoundController_Script)UnityEngine.Object.FindObjectOfType((typeof(StartUpSoundController_Script)));
+        startUpSoundController = (StartUpSoundController_Script)UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script));
     }
 
     /// <summary>
@@ -21,33 +21,33 @@ public class FinishLineController_Script : MonoBehaviour {
     /// below.
     /// </summary>
     public virtual void OnTriggerEnter(Collider other) {
-        if ((other.CompareTag("playerCar"))) {
+        if (other.CompareTag("playerCar")) {
             carsController_Script.player_lapCount++;
             // The finish time is captured once, on the entry that makes the count exactly 3.
             if (carsController_Script.player_lapCount == 3) Timer_Script.player_Timer = Timer_Script.timer;
         }
 
-        if ((other.CompareTag("enemyCar1"))) {
+        if (other.CompareTag("enemyCar1")) {
             carsController_Script.enemy1_lapCount++;
             if (carsController_Script.enemy1_lapCount == 3) Timer_Script.enemy1_Timer = Timer_Script.timer;
         }
 
-        if ((other.CompareTag("enemyCar2"))) {
+        if (other.CompareTag("enemyCar2")) {
             carsController_Script.enemy2_lapCount++;
             if (carsController_Script.enemy2_lapCount == 3) Timer_Script.enemy2_Timer = Timer_Script.timer;
         }
 
-        if ((other.CompareTag("enemyCar3"))) {
+        if (other.CompareTag("enemyCar3")) {
             carsController_Script.enemy3_lapCount++;
             if (carsController_Script.enemy3_lapCount == 3) Timer_Script.enemy3_Timer = Timer_Script.timer;
         }
 
-        if ((other.CompareTag("enemyCar4"))) {
+        if (other.CompareTag("enemyCar4")) {
             carsController_Script.enemy4_lapCount++;
             if (carsController_Script.enemy4_lapCount == 3) Timer_Script.enemy4_Timer = Timer_Script.timer;
         }
 
-        if ((other.CompareTag("enemyCar5"))) {
+        if (other.CompareTag("enemyCar5")) {
             carsController_Script.enemy5_lapCount++;
             if (carsController_Script.enemy5_lapCount == 3) Timer_Script.enemy5_Timer = Timer_Script.timer;
         }

@@ -34,7 +34,7 @@ public class GameOverController_Script : MonoBehaviour {
         if (PlayerPrefs.HasKey("displayLevel4UnlockedTag")) print("haskey"); else PlayerPrefs.SetInt("displayLevel4UnlockedTag", 1);
         // Collected once here, so objects given this tag later are not destroyed on restart.
         destroyObjects = GameObject.FindGameObjectsWithTag("destroyObjectOnRestart");
-        startUpSoundController = (StartUpSoundController_Script)UnityEngine.Object.FindObjectOfType((typeof(StartUpSoundController_Script)));
+        startUpSoundController = (StartUpSoundController_Script)UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script));
         PlayerPrefs.SetInt("Paisay", 1);
     }
 

@@ -40,7 +40,7 @@ public class GarageCar_Script : MonoBehaviour {
         // Drag grows with speed: at 50 m/s it is 0.2.
         this.rigidbody.drag = (this.rigidbody.velocity.magnitude / 250);
         // GearRatio must be non-empty, and CurrentGear must be a valid index into it.
-        EngineRPM = (((FrontLeftWheel.rpm + FrontRightWheel.rpm)) / 2) * GearRatio[CurrentGear];
+        EngineRPM = ((FrontLeftWheel.rpm + FrontRightWheel.rpm) / 2) * GearRatio[CurrentGear];
         ShiftGears();
         // Torque uses the speedFactor set on the previous frame, so freezing cuts torque one frame
         // later. With ratio 2 and factor 2.5, torque is 600 / 2 * 2.5 = 750.

@@ -39,7 +39,7 @@ public class GarageController_Script : MonoBehaviour {
             grageCarsArray[carsButtonCounter - 1].SetActive(true);
         }
 
-        startUpSoundController = (StartUpSoundController_Script)UnityEngine.Object.FindObjectOfType((typeof(StartUpSoundController_Script)));
+        startUpSoundController = (StartUpSoundController_Script)UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script));
         // Next and previous do nothing until the shown car hits the first target, which sets this
         // flag.
         isNotDisableFunction = false;
@@ -92,7 +92,7 @@ public class GarageController_Script : MonoBehaviour {
         // is true. The sound still plays when it does not. Clearing the flag makes further presses
         // do nothing until the new car reaches the first target.
         if (carsButtonCounter < 6 && GUI.Button(new Rect(920, 320, 65, 130), string.Empty, nextButtonStyle)) {
-            if (((carsButtonCounter < 6) && isNotDisableFunction)) switch (carsButtonCounter) {
+            if (carsButtonCounter < 6 && isNotDisableFunction) switch (carsButtonCounter) {
                     case 1:
                         GarageCar_Script.freezeCar = false;
                         GarageTarget2Controller_Script1.setTriggerOFF = false;
@@ -157,7 +157,7 @@ public class GarageController_Script : MonoBehaviour {
         // Mirror of Next: the button is hidden at the first car and acts only after the first
         // target has been reached.
         if (carsButtonCounter > 1 && GUI.Button(new Rect(30, 320, 65, 130), string.Empty, previousButtonStyle)) {
-            if (((carsButtonCounter > 1) && isNotDisableFunction)) switch (carsButtonCounter) {
+            if (carsButtonCounter > 1 && isNotDisableFunction) switch (carsButtonCounter) {
                     case 2:
                         GarageCar_Script.freezeCar = false;
                         GarageTarget2Controller_Script1.setTriggerOFF = false;
