@@ -13,7 +13,7 @@ public class SortingGO_Script : MonoBehaviour {
 		
 		for(int i = 0; i < arrToSort.Length; i++){
 			for(int j = i+1; j < arrToSort.Length; j++){		
-				if(int.Parse(arrToSort[i].gameObject.name.ToString()) > int.Parse(arrToSort[j].gameObject.name.ToString())){
+				if(int.Parse(arrToSort[i].name) > int.Parse(arrToSort[j].name)){
 					GameObject tmp = arrToSort[i];
 					arrToSort[i] = arrToSort[j];
 					arrToSort[j] = tmp;					

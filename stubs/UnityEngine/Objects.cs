@@ -31,7 +31,6 @@ namespace UnityEngine {
             EngineHost.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public Transform transform => GetComponent<Transform>();
         public Collider collider => GetComponent<Collider>();
 
