@@ -47,7 +47,7 @@ public class GameOverController_Script : MonoBehaviour {
         GUI.skin = skin;
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
         GUI.skin.label.fontSize = 30;
-        GUI.Box(new Rect(0, 0, 1024, 768), string.Empty, bgLayerStyle);
+        GUI.Box(new Rect(0, 0, originalWidth, originalHeight), string.Empty, bgLayerStyle);
         if (GUI.Button(new Rect(710, 622, 190, 70), string.Empty, restartButtonSyle)) {
             startUpSoundController.SendMessage("playButtonSound");
             foreach (GameObject destroyObject in destroyObjects) {

@@ -53,7 +53,7 @@ public class LevelController_Script : MonoBehaviour {
         GUI.skin = skin;
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
         GUI.skin.label.fontSize = 30;
-        GUI.Box(new Rect(0, 0, 1024, 768), string.Empty, bgLayerStyle);
+        GUI.Box(new Rect(0, 0, originalWidth, originalHeight), string.Empty, bgLayerStyle);
         // While any popup is open the level and back buttons are not drawn, so only the popup's
         // close button takes clicks.
         if (displayPopUp1 == false && displayPopUp2 == false && displayPopUp3 == false) {
@@ -86,19 +86,19 @@ public class LevelController_Script : MonoBehaviour {
         // The three popups share one background and close-button position. Only one can open at a
         // time, since opening one needs the level buttons drawn.
         if (displayPopUp1) {
-            GUI.DrawTexture(new Rect(0, 180, 1024, 384), popUpBGTexture);
+            GUI.DrawTexture(new Rect(0, 180, originalWidth, 384), popUpBGTexture);
             GUI.Label(new Rect(350, 340, 300, 500), "To Unlock:\nCross Finish Line atleast 3rd in Level 1", labelStyle);
             if (GUI.Button(new Rect(795, 265, 68, 68), string.Empty, crossButtonStyle)) displayPopUp1 = false;
         }
 
         if (displayPopUp2) {
-            GUI.DrawTexture(new Rect(0, 180, 1024, 384), popUpBGTexture);
+            GUI.DrawTexture(new Rect(0, 180, originalWidth, 384), popUpBGTexture);
             GUI.Label(new Rect(350, 340, 300, 500), "To Unlock:\nCross Finish Line atleast 2nd in Level 2", labelStyle);
             if (GUI.Button(new Rect(795, 265, 68, 68), string.Empty, crossButtonStyle)) displayPopUp2 = false;
         }
 
         if (displayPopUp3) {
-            GUI.DrawTexture(new Rect(0, 180, 1024, 384), popUpBGTexture);
+            GUI.DrawTexture(new Rect(0, 180, originalWidth, 384), popUpBGTexture);
             GUI.Label(new Rect(350, 340, 300, 500), "To Unlock:\nCross Finish Line 1st in Level 3", labelStyle);
             if (GUI.Button(new Rect(795, 265, 68, 68), string.Empty, crossButtonStyle)) displayPopUp3 = false;
         }

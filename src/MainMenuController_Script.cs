@@ -62,7 +62,7 @@ public class MainMenuController_Script : MonoBehaviour {
 		
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		GUI.skin.label.fontSize = 30;		
-		GUI.Box(new Rect(0,0,1024,768), "", bgLayerStyle);
+		GUI.Box(new Rect(0,0,originalWidth,originalHeight), "", bgLayerStyle);
 		
 		// Both panels share the same button rects, so only one panel may be drawn in a frame.
 		if(!quit) {	

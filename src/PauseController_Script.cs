@@ -58,7 +58,7 @@ public class PauseController_Script : MonoBehaviour {
 			// Reapplied every frame while paused. Each exit path sets it back to 1, since
 			// timeScale carries over into loaded scenes.
 			Time.timeScale = 0;
-			GUI.Box(new Rect(0,0,1024,768), "", bgLayerStyle);
+			GUI.Box(new Rect(0,0,originalWidth,originalHeight), "", bgLayerStyle);
 			// Buttons only raise flags. The flags are acted on below in the same OnGUI pass.
 			if(GUI.Button(new Rect(663 , 384 ,190 ,70),"",resumeButtonSyle)) 
 				resumed = true;
